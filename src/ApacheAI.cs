@@ -17,6 +17,7 @@ public class ApacheAI : UnityEngine.MonoBehaviour
         if (dist < attackDist)
         {
             Attack();
+            EnemySound();
         }
 
 

@@ -94,6 +94,13 @@ public class GameController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
+		// A downed helicopter or a hit plane raises Bullet.audiobool3; one voice line answers it.
+		if(Bullet.audiobool3)
+		{
+			PlayeHitSound();
+			Bullet.audiobool3=false;
+		}
+
 		if(Input.GetKeyDown (KeyCode.Escape))
 		{
 			// Once health is zero or below, Escape is ignored so the game-over screen cannot be
