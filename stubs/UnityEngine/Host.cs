@@ -83,10 +83,12 @@ namespace UnityEngine
             pendingLevel = -1;
         }
 
+        // Pressed in one frame; a second frame shows what the key did.
         public static void Key(KeyCode key)
         {
             Input.key = key;
             Input.anyKeyDown = true;
+            Frame();
             Frame();
         }
 
