@@ -85,7 +85,8 @@ public class CombatTests
     [Fact]
     public void J14_SoldiersPatrolUntilThePlayerIsNearThenFire()
     {
-        Level1();
+        Play.Start();
+        Assert.Contains("Soldier2 plays Run", Play.Level(1));
         GameObject.Find("Apache").GetComponent<ApacheAI>().enabled = false;
         GameObject soldier = GameObject.Find("Soldier1"), runner = GameObject.Find("Soldier2");
         Vector3 start = soldier.transform.position, runnerStart = runner.transform.position;

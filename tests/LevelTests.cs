@@ -27,6 +27,7 @@ public class LevelTests
         Play.Start();
         Play.Level(1);
         Assert.Contains("texture pause", Play.Run("key Escape", "screen"));
+        Assert.Equal(0f, AudioListener.volume);
         Vector3 heli = GameObject.Find("Apache").transform.position, soldier = GameObject.Find("Soldier1").transform.position;
         Play.Run("wait 30");
         Assert.Equal(heli, GameObject.Find("Apache").transform.position);

@@ -61,6 +61,9 @@ public class MenuTests
         string locked = Play.Run("tap 300 310", "screen");
         Assert.DoesNotContain("scene", locked);
         Assert.DoesNotContain("button Level2", locked);
+        string flashes = "";
+        for (int frame = 0; frame < 10; frame++) flashes += Play.Run("wait 0.02", "screen");
+        Assert.Contains("texture locked", flashes);
         Assert.Contains("button Level2", Play.Run("wait 10.1", "screen"));
         Assert.Contains("button Missions", Play.Run("tap 300 410", "screen"));
 

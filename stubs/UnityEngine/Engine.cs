@@ -118,7 +118,6 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name;
         public int layer;
         public WrapMode wrapMode;
         public float speed = 1f;
@@ -132,7 +131,7 @@ namespace UnityEngine
         public AnimationState this[string name] { get { return states.TryGetValue(name, out AnimationState state) ? state : null; } }
 
         // The host's: gives the object a clip.
-        public void AddClip(string name) { states[name] = new AnimationState { name = name }; }
+        public void AddClip(string name) { states[name] = new AnimationState(); }
 
         public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 
