@@ -136,8 +136,9 @@ public class Bullet : UnityEngine.MonoBehaviour
 
                         if (HeliMainWingSpinMachineGun.heliHealth <= 0)
                         {
-                            // Static flag shared by all bullets, cleared again by the next
-                            // bullet's Start.
+                            // Static flag shared by all bullets, cleared again once
+                            // GameController has played a voice line, or by the next bullet's
+                            // Start.
                             audiobool3 = true;
                             UnityEngine.GameObject particleGo1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(explosionPrefab,
                         hit.point, UnityEngine.Quaternion.identity);
