@@ -11,11 +11,12 @@ public class ApacheAI : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        // Attack runs on every frame in which the model is closer than attackDist, so the hits per
-        // second follow the frame rate.
+        // Attack runs at most once every fireRate seconds of game time while the model is closer
+        // than attackDist.
         float dist = Vector3.Distance(model.position, player.position);
-        if (dist < attackDist)
+        if (dist < attackDist && Time.time >= nextFire)
         {
+            nextFire = Time.time + fireRate;
             Attack();
             EnemySound();
         }

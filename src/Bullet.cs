@@ -122,9 +122,9 @@ public class Bullet : UnityEngine.MonoBehaviour
                     HitTarget(hit.collider);
 
 
-                    // Each helicopter tag has its own static health. Every hit removes 1. At 0 or
-                    // below, the target explodes, is removed 0.1 s later, and adds 150 to the
-                    // score.
+                    // Each helicopter tag has its own static health. Every hit removes 1. When it
+                    // reaches 0, the target explodes, is removed 0.1 s later, and adds 150 to the
+                    // score; hits in that 0.1 s take it below 0 and score nothing more.
                     if (hit.collider.tag == "Apache")
                     {
 
@@ -134,7 +134,7 @@ public class Bullet : UnityEngine.MonoBehaviour
 
                         HeliMainWingSpinMachineGun.heliHealth--;
 
-                        if (HeliMainWingSpinMachineGun.heliHealth <= 0)
+                        if (HeliMainWingSpinMachineGun.heliHealth == 0)
                         {
                             // Static flag shared by all bullets, cleared again once
                             // GameController has played a voice line, or by the next bullet's
@@ -165,7 +165,7 @@ public class Bullet : UnityEngine.MonoBehaviour
 
                         HeliMainWingSpinMachineGun.heliHealth1--;
 
-                        if (HeliMainWingSpinMachineGun.heliHealth1 <= 0)
+                        if (HeliMainWingSpinMachineGun.heliHealth1 == 0)
                         {
                             audiobool3 = true;
                             UnityEngine.GameObject particleGo1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(explosionPrefab,
@@ -194,7 +194,7 @@ public class Bullet : UnityEngine.MonoBehaviour
 
                         HeliMainWingSpinMachineGun.heliHealth4--;
 
-                        if (HeliMainWingSpinMachineGun.heliHealth4 <= 0)
+                        if (HeliMainWingSpinMachineGun.heliHealth4 == 0)
                         {
                             audiobool3 = true;
                             UnityEngine.GameObject particleGo1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(explosionPrefab,
@@ -221,7 +221,7 @@ public class Bullet : UnityEngine.MonoBehaviour
 
                         HeliMainWingSpinMachineGun.heliHealth6--;
 
-                        if (HeliMainWingSpinMachineGun.heliHealth6 <= 0)
+                        if (HeliMainWingSpinMachineGun.heliHealth6 == 0)
                         {
                             audiobool3 = true;
                             UnityEngine.GameObject particleGo1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(explosionPrefab,
@@ -247,7 +247,7 @@ public class Bullet : UnityEngine.MonoBehaviour
 
                         HeliMainWingSpinMachineGun.heliHealth7--;
 
-                        if (HeliMainWingSpinMachineGun.heliHealth7 <= 0)
+                        if (HeliMainWingSpinMachineGun.heliHealth7 == 0)
                         {
                             audiobool3 = true;
                             UnityEngine.GameObject particleGo1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(explosionPrefab,
@@ -288,7 +288,7 @@ public class Bullet : UnityEngine.MonoBehaviour
                         hit.point, UnityEngine.Quaternion.identity);
                         UnityEngine.Object.Destroy(particleGo, .7f);
 
-                        if (HeliMainWingSpinMachineGun.heliHealth2 <= 0)
+                        if (HeliMainWingSpinMachineGun.heliHealth2 == 0)
                         {
                             DestroyAirPlane();
                         }
@@ -304,7 +304,7 @@ public class Bullet : UnityEngine.MonoBehaviour
                         hit.point, UnityEngine.Quaternion.identity);
                         UnityEngine.Object.Destroy(particleGo, .7f);
 
-                        if (HeliMainWingSpinMachineGun.heliHealth3 <= 0)
+                        if (HeliMainWingSpinMachineGun.heliHealth3 == 0)
                         {
                             DestroyAirPlane1();
                         }
@@ -321,7 +321,7 @@ public class Bullet : UnityEngine.MonoBehaviour
                         hit.point, UnityEngine.Quaternion.identity);
                         UnityEngine.Object.Destroy(particleGo, .7f);
 
-                        if (HeliMainWingSpinMachineGun.heliHealth5 <= 0)
+                        if (HeliMainWingSpinMachineGun.heliHealth5 == 0)
                         {
                             DestroyAirPlane1();
                         }
@@ -331,8 +331,10 @@ public class Bullet : UnityEngine.MonoBehaviour
                 }//if there is a collider other than shooter
 
                 // Any collider the ray meets ends the bullet. A hit on an object sharing the
-                // bullet's tag is removed without damage or effects.
+                // bullet's tag is removed without damage or effects. The removal waits for the
+                // frame's end, so the bullet is disabled to cast no more in this frame.
                 Object.Destroy(gameObject);
+                this.enabled = false;
             }//if there is a collider
 
         }//if their is a collider

@@ -114,7 +114,7 @@ public class GameController : MonoBehaviour {
 				{
 					if(PauseBool==true)
 					{
-						var F=PlayerPrefs.GetInt("Pause",1);	
+						PlayerPrefs.SetInt("Pause",1);	
 						Debug.Log("The pause ad is here");
 						PauseBool=false;
 
@@ -168,16 +168,16 @@ public class GameController : MonoBehaviour {
 	public GUISkin guiSkin;
 
 	/// <summary>
-	/// SH and SW are read once, when the component is created, so every menu rectangle scales to
-	/// the screen size at that moment and does not follow later size changes.
+	/// SH and SW are read at the start of every OnGUI pass, so every menu rectangle scales to the
+	/// screen size of that moment.
 	/// </summary>
-	private float SH=Screen.height;
+	private float SH;
 	
 	/// <summary>
 	/// Together with SH, this makes layouts proportional; on a 1280x720 screen, SW*0.21f gives a
 	/// button width of about 269 pixels.
 	/// </summary>
-	private float SW=Screen.width;
+	private float SW;
 
 	[System.NonSerialized]
 	public static bool Pause_Ad;
@@ -216,6 +216,8 @@ public class GameController : MonoBehaviour {
 	
 	
 		GUI.skin = guiSkin;
+		SH=Screen.height;
+		SW=Screen.width;
 		// The font size scales with screen width; at 1280 pixels wide it is 32.
 		guiSkin.customStyles[0].fontSize=Screen.width/40;
 		GUI.Button (new Rect(SW*0.0f,SH*0.12f, SW * 0.2f, SH * 0.06f),string.Empty,guiSkin.customStyles[24]);

@@ -108,11 +108,6 @@ public class Menu : MonoBehaviour
 
     public Menu()
     {
-        // Screen size is read once, when the component is created. All layout below scales from
-        // these values, so a later resolution or orientation change does not move the buttons.
-        this.SW = (float)Screen.width;
-        this.SH = (float)Screen.height;
-        this.rectTryMe = new Rect(0f, (float)Screen.height - (float)Screen.height * 0.256f, (float)Screen.height * 0.256f, (float)Screen.height * 0.256f);
         this.istexTryMe = true;
     }
 
@@ -181,6 +176,11 @@ public class Menu : MonoBehaviour
     public virtual void OnGUI()
     {
         GUI.skin = this.mySkin;
+        // Screen size is read on every pass. All layout below scales from these values, so the
+        // buttons follow a resolution or orientation change.
+        this.SW = (float)Screen.width;
+        this.SH = (float)Screen.height;
+        this.rectTryMe = new Rect(0f, (float)Screen.height - (float)Screen.height * 0.256f, (float)Screen.height * 0.256f, (float)Screen.height * 0.256f);
         // playbool chooses between the main menu and the level picker. It is tested again below
         // rather than with else, so the picker draws in the same pass in which Missions sets it.
         if (!this.playbool)

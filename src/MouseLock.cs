@@ -37,13 +37,13 @@ public class MouseLock : MonoBehaviour
         this.maximumX = 360f;
         this.minimumY = -20f;
         this.maximumY = 20f;
-        // The drag area leaves out the right 15% of the screen; on a 1920-wide screen it spans x
-        // from 0 to 1632. Its size is taken at construction.
-        this.rectRotate = new Rect(0f, 0f, (float)Screen.width - (float)Screen.width * 0.15f, (float)Screen.height);
     }
 
     public virtual void Update()
     {
+        // The drag area leaves out the right 15% of the screen; on a 1920-wide screen it spans x
+        // from 0 to 1632. Its size follows the screen's on every frame.
+        this.rectRotate = new Rect(0f, 0f, (float)Screen.width - (float)Screen.width * 0.15f, (float)Screen.height);
         // Every platform other than the Windows editor reads touch, including desktop players.
         if (Application.platform != RuntimePlatform.WindowsEditor)
         {
@@ -90,6 +90,7 @@ public class MouseLock : MonoBehaviour
             else if (this.axes == RotationAxes.MouseX)
             {
                 this.rotationX += Input.GetAxis("Mouse X") * this.sensitivityX;
+                this.rotationX = this.ClampAngle(this.rotationX, this.minimumX, this.maximumX);
                 Quaternion quaternion = Quaternion.AngleAxis(this.rotationX, Vector3.up);
                 this.transform.localRotation = this.originalRotation * quaternion;
             }

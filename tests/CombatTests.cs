@@ -32,6 +32,7 @@ public class CombatTests
         Assert.Equal(11, HeliMainWingSpinMachineGun.heliHealth);
         for (int shot = 0; shot < 11; shot++) hit = Play.Shoot("Apache");
         Assert.Contains("instantiate Explosion(Clone)", hit);
+        Assert.DoesNotContain("Explosion", Play.Shoot("Apache"));
         Assert.Contains("destroyed Apache", Play.Run("wait 0.1"));
         Assert.Equal(150, GameController.score);
 
@@ -73,13 +74,15 @@ public class CombatTests
         Assert.Equal(1000f, PlayerPrefs.GetFloat("pHealth"));
         GameObject.Find("Apache").transform.position = new Vector3(0, 30, 100);
         Assert.Contains("sound EnemyFire unmuted", Play.Run("wait 0.2"));
-        Assert.Equal(990f, PlayerPrefs.GetFloat("pHealth"));
+        Assert.Equal(999f, PlayerPrefs.GetFloat("pHealth"));
+        Play.Run("wait 1");
+        Assert.Equal(998f, PlayerPrefs.GetFloat("pHealth"));
 
         Play.Start();
         Play.Level(3);
         GameObject.Find("apache3").transform.position = new Vector3(0, 30, 100);
         Play.Run("wait 0.2");
-        Assert.Equal(995f, PlayerPrefs.GetFloat("pHealth"));
+        Assert.Equal(999.5f, PlayerPrefs.GetFloat("pHealth"));
     }
 
     [Fact]

@@ -28,6 +28,7 @@ public class LevelTests
         Play.Level(1);
         Assert.Contains("texture pause", Play.Run("key Escape", "screen"));
         Assert.Equal(0f, AudioListener.volume);
+        Assert.Equal(1, PlayerPrefs.GetInt("Pause"));
         Vector3 heli = GameObject.Find("Apache").transform.position, soldier = GameObject.Find("Soldier1").transform.position;
         Play.Run("wait 30");
         Assert.Equal(heli, GameObject.Find("Apache").transform.position);
@@ -55,7 +56,7 @@ public class LevelTests
         Play.Start(prefs);
         Play.Level(1);
         Play.Shoot("Soldier1");
-        string over = Play.Run("wait 80", "screen");
+        string over = Play.Run("wait 150", "screen");
         Assert.Contains("PlayerSoldier plays soldierDieFront", over);
         Assert.Contains("texture gameOver", over);
         Assert.Equal(0f, Time.timeScale);

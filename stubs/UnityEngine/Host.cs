@@ -124,7 +124,7 @@ namespace UnityEngine
         {
             foreach (GameObject o in objects)
                 foreach (Component c in o.components.ToArray())
-                    if (o && !destroys.Contains((o, Time.time)) && c is MonoBehaviour b && b && b.enabled)
+                    if (o && c is MonoBehaviour b && b && b.enabled)
                         yield return b;
         }
 
