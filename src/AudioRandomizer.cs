@@ -16,9 +16,9 @@ public class AudioRandomizer : UnityEngine.MonoBehaviour
         }
         // With no clips assigned, nothing plays. The int overload of Random.Range excludes the
         // upper bound, so the index stays inside the array.
-        if (((UnityEngine.Object)(audioSource) != null) && (UnityScript.Lang.Extensions.get_length(((System.Array)(sounds))) > 0))
+        if (audioSource != null && sounds.Length > 0)
         {
-            audioSource.clip = sounds[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(((System.Array)(sounds))))];
+            audioSource.clip = sounds[UnityEngine.Random.Range(0, sounds.Length)];
             audioSource.Play();
         }
     }
