@@ -38,7 +38,7 @@ public class Bullet : UnityEngine.MonoBehaviour
     {
         // Only objects carrying a DamageManager take damage. The push is forward scaled by 50, not
         // ForceHit.
-        if (((UnityEngine.Object)((DamageManager)collision.gameObject.GetComponent(typeof(DamageManager)))) != null)
+        if (collision.gameObject.GetComponent(typeof(DamageManager)) != null)
         {
             ((DamageManager)collision.gameObject.GetComponent(typeof(DamageManager))).ApplyDamage(this.Damage, transform.forward * 50);
         }
@@ -67,7 +67,7 @@ public class Bullet : UnityEngine.MonoBehaviour
     {
         RayShoot();
         //Aligns the bullet in the direction of velocity (As the bullet speed doesnt match with bullet direction)
-        if (((UnityEngine.Object)(this.rigidbody) != null))
+        if (this.rigidbody != null)
         {
             this.transform.forward = UnityEngine.Vector3.Normalize(this.rigidbody.velocity);
         }
@@ -80,7 +80,7 @@ public class Bullet : UnityEngine.MonoBehaviour
     {
         // Effects need exactly one prefab per tag, in the same order. If the lengths differ, no
         // effect spawns. A tag with no match falls back to index 0.
-        if (((System.Array)(ParticleHit)).Length > 0 && HitTagLists.Length == ((System.Array)(ParticleHit)).Length)
+        if (ParticleHit.Length > 0 && HitTagLists.Length == ParticleHit.Length)
         {
             int X = 0;
 
@@ -110,7 +110,7 @@ public class Bullet : UnityEngine.MonoBehaviour
         if (Physics.Raycast(transform.position, transform.forward, out hit, Raylength))
         {
 
-            if (((UnityEngine.Object)(hit.collider) != null))
+            if (hit.collider != null)
             {
                 //Only hit other objects then the one adding this component
                 if (hit.collider.tag != gameObject.tag)
@@ -140,7 +140,7 @@ public class Bullet : UnityEngine.MonoBehaviour
                             // GameController has played a voice line, or by the next bullet's
                             // Start.
                             audiobool3 = true;
-                            UnityEngine.GameObject particleGo1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(explosionPrefab,
+                            UnityEngine.Object.Instantiate(explosionPrefab,
                         hit.point, UnityEngine.Quaternion.identity);
 
                             UnityEngine.Object.Destroy(hit.collider.gameObject, .1f);
@@ -168,7 +168,7 @@ public class Bullet : UnityEngine.MonoBehaviour
                         if (HeliMainWingSpinMachineGun.heliHealth1 == 0)
                         {
                             audiobool3 = true;
-                            UnityEngine.GameObject particleGo1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(explosionPrefab,
+                            UnityEngine.Object.Instantiate(explosionPrefab,
                         hit.point, UnityEngine.Quaternion.identity);
 
                             UnityEngine.Object.Destroy(hit.collider.gameObject, .1f);
@@ -197,7 +197,7 @@ public class Bullet : UnityEngine.MonoBehaviour
                         if (HeliMainWingSpinMachineGun.heliHealth4 == 0)
                         {
                             audiobool3 = true;
-                            UnityEngine.GameObject particleGo1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(explosionPrefab,
+                            UnityEngine.Object.Instantiate(explosionPrefab,
                         hit.point, UnityEngine.Quaternion.identity);
 
                             UnityEngine.Object.Destroy(hit.collider.gameObject, .1f);
@@ -224,7 +224,7 @@ public class Bullet : UnityEngine.MonoBehaviour
                         if (HeliMainWingSpinMachineGun.heliHealth6 == 0)
                         {
                             audiobool3 = true;
-                            UnityEngine.GameObject particleGo1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(explosionPrefab,
+                            UnityEngine.Object.Instantiate(explosionPrefab,
                         hit.point, UnityEngine.Quaternion.identity);
 
                             UnityEngine.Object.Destroy(hit.collider.gameObject, .1f);
@@ -250,7 +250,7 @@ public class Bullet : UnityEngine.MonoBehaviour
                         if (HeliMainWingSpinMachineGun.heliHealth7 == 0)
                         {
                             audiobool3 = true;
-                            UnityEngine.GameObject particleGo1 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(explosionPrefab,
+                            UnityEngine.Object.Instantiate(explosionPrefab,
                         hit.point, UnityEngine.Quaternion.identity);
 
                             UnityEngine.Object.Destroy(hit.collider.gameObject, .1f);
@@ -381,7 +381,7 @@ public class Bullet : UnityEngine.MonoBehaviour
     public virtual void DestroyAirPlane()
     {
 
-        UnityEngine.GameObject particleGo = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(explosionPrefab,
+        UnityEngine.Object.Instantiate(explosionPrefab,
                     hit.point, UnityEngine.Quaternion.identity);
 
         UnityEngine.Object.Destroy(hit.collider.gameObject, .1f);
@@ -400,7 +400,7 @@ public class Bullet : UnityEngine.MonoBehaviour
     public virtual void DestroyAirPlane1()
     {
 
-        UnityEngine.GameObject particleGo = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(explosionPrefab,
+        UnityEngine.Object.Instantiate(explosionPrefab,
                     hit.point, UnityEngine.Quaternion.identity);
 
         UnityEngine.Object.Destroy(hit.collider.gameObject, .1f);

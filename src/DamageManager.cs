@@ -12,7 +12,7 @@ public class DamageManager : UnityEngine.MonoBehaviour
     public virtual void ApplyDamage(int damage, Vector3 push)
     {
         HP -= damage;
-        if (((UnityEngine.Object)(this.rigidbody) != null))
+        if (this.rigidbody != null)
         {
             this.rigidbody.velocity = this.rigidbody.velocity + push;
         }

@@ -364,7 +364,6 @@ if(LevelSelection.SecondLevelFlag)
 		{
 			currentHealth=PlayerPrefs.GetFloat("pHealth");
 		
-			float f=((currentHealth/1000)*btnHealthWidth/1.230f);
 		
 		if(scorebool==true){
 			GUI.DrawTexture(new Rect(Screen.width * 0.01f,Screen.height * 0.003f,Screen.width * 0.85f,Screen.height * 0.05f), clockBG);

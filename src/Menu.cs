@@ -113,9 +113,8 @@ public class Menu : MonoBehaviour
 
     public virtual void Start()
     {
-        GoogleAnalyticsV3 googleAnalyticsV = GoogleAnalyticsV3.instance as GoogleAnalyticsV3;
-        if (googleAnalyticsV && (bool)googleAnalyticsV)
-            googleAnalyticsV.LogScreen("MainMenu");
+        if (GoogleAnalyticsV3.instance)
+            GoogleAnalyticsV3.instance.LogScreen("MainMenu");
         // destroy_b stays 0 while the menu is up and is set to 1 just before a level is loaded.
         PlayerPrefs.SetInt("destroy_b", 0);
         this.SettingBool = false;
@@ -178,15 +177,15 @@ public class Menu : MonoBehaviour
         GUI.skin = this.mySkin;
         // Screen size is read on every pass. All layout below scales from these values, so the
         // buttons follow a resolution or orientation change.
-        this.SW = (float)Screen.width;
-        this.SH = (float)Screen.height;
-        this.rectTryMe = new Rect(0f, (float)Screen.height - (float)Screen.height * 0.256f, (float)Screen.height * 0.256f, (float)Screen.height * 0.256f);
+        this.SW = Screen.width;
+        this.SH = Screen.height;
+        this.rectTryMe = new Rect(0f, Screen.height - Screen.height * 0.256f, Screen.height * 0.256f, Screen.height * 0.256f);
         // playbool chooses between the main menu and the level picker. It is tested again below
         // rather than with else, so the picker draws in the same pass in which Missions sets it.
         if (!this.playbool)
         {
-            GUI.DrawTexture(new Rect((float)(Screen.width * 0), (float)(Screen.height * 0), (float)(Screen.width * 1), (float)(Screen.height * 1)), this.StartBackground);
-            GUI.DrawTexture(new Rect((float)Screen.width * 0.01f, (float)Screen.height * 0.13f, (float)Screen.width * 0.695f, (float)Screen.height * 0.12f), this.title);
+            GUI.DrawTexture(new Rect(Screen.width * 0, Screen.height * 0, Screen.width * 1, Screen.height * 1), this.StartBackground);
+            GUI.DrawTexture(new Rect(Screen.width * 0.01f, Screen.height * 0.13f, Screen.width * 0.695f, Screen.height * 0.12f), this.title);
             // While the quit prompt is open, the menu, settings and help are not drawn.
             if (!Menu.isQuit)
             {
@@ -354,7 +353,7 @@ public class Menu : MonoBehaviour
                 // time grows by deltaTime on every OnGUI call, and OnGUI can run more than once
                 // per frame. Once time passes 10, the blink stops and the button returns.
                 this.time += Time.deltaTime;
-                if ((double)this.time <= 10.0)
+                if (this.time <= 10f)
                 {
                     Debug.Log("time is " + this.time);
                     // The lock image is drawn only on frames divisible by 10, which makes it
@@ -372,7 +371,7 @@ public class Menu : MonoBehaviour
             if (this.blink1)
             {
                 this.time1 += Time.deltaTime;
-                if ((double)this.time1 <= 10.0)
+                if (this.time1 <= 10f)
                 {
                     if (Time.frameCount % 10 == 0)
                         GUI.DrawTexture(new Rect(this.SW * 0.175f, this.SH * 0.48f, this.SW * 0.19f, this.SH * 0.04f), this.locked);

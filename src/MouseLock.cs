@@ -43,7 +43,7 @@ public class MouseLock : MonoBehaviour
     {
         // The drag area leaves out the right 15% of the screen; on a 1920-wide screen it spans x
         // from 0 to 1632. Its size follows the screen's on every frame.
-        this.rectRotate = new Rect(0f, 0f, (float)Screen.width - (float)Screen.width * 0.15f, (float)Screen.height);
+        this.rectRotate = new Rect(0f, 0f, Screen.width - Screen.width * 0.15f, Screen.height);
         // Every platform other than the Windows editor reads touch, including desktop players.
         if (Application.platform != RuntimePlatform.WindowsEditor)
         {
@@ -106,7 +106,7 @@ public class MouseLock : MonoBehaviour
     public virtual void Start()
     {
         // Freezing rigidbody rotation keeps physics from overriding the rotation set in Update.
-        if ((bool)this.rigidbody)
+        if (this.rigidbody)
             this.rigidbody.freezeRotation = true;
         // All rotations are applied on top of this starting rotation.
         this.originalRotation = this.transform.localRotation;
@@ -118,9 +118,9 @@ public class MouseLock : MonoBehaviour
     /// </summary>
     public virtual float ClampAngle(float angle, float min, float max)
     {
-        if ((double)angle < -360.0)
+        if (angle < -360f)
             angle += 360f;
-        if ((double)angle > 360.0)
+        if (angle > 360f)
             angle -= 360f;
         return Mathf.Clamp(angle, min, max);
     }

@@ -8,7 +8,7 @@ public class Nav_Script : MonoBehaviour
 
     public virtual void Update()
     {
-        NavMeshAgent navMeshAgent = this.GetComponent<NavMeshAgent>() as NavMeshAgent;
+        NavMeshAgent navMeshAgent = this.GetComponent<NavMeshAgent>();
         navMeshAgent.SetDestination(this.targetPoint.position);
         this.animation.Play("Run");
     }
