@@ -57,23 +57,23 @@ public class MouseLock : MonoBehaviour
                     this.rotationY = this.ClampAngle(this.rotationY, this.minimumY, this.maximumY);
                     // Yaw is applied before pitch, so pitch tilts about the already-turned
                     // sideways axis and the view does not roll.
-                    Quaternion quaternion = Quaternion.AngleAxis(this.rotationX, Vector3.up);
-                    Quaternion quaternion2 = Quaternion.AngleAxis(this.rotationY, -Vector3.right);
-                    this.transform.localRotation = this.originalRotation * quaternion * quaternion2;
+                    Quaternion xQuaternion = Quaternion.AngleAxis(this.rotationX, Vector3.up);
+                    Quaternion yQuaternion = Quaternion.AngleAxis(this.rotationY, -Vector3.right);
+                    this.transform.localRotation = this.originalRotation * xQuaternion * yQuaternion;
                 }
                 else if (this.axes == RotationAxes.MouseX)
                 {
                     this.rotationX += Input.GetTouch(0).deltaPosition.x * this.sensitivityX;
                     this.rotationX = this.ClampAngle(this.rotationX, this.minimumX, this.maximumX);
-                    Quaternion quaternion = Quaternion.AngleAxis(this.rotationX, Vector3.up);
-                    this.transform.localRotation = this.originalRotation * quaternion;
+                    Quaternion xQuaternion = Quaternion.AngleAxis(this.rotationX, Vector3.up);
+                    this.transform.localRotation = this.originalRotation * xQuaternion;
                 }
                 else
                 {
                     this.rotationY += Input.GetTouch(0).deltaPosition.y * this.sensitivityY;
                     this.rotationY = this.ClampAngle(this.rotationY, this.minimumY, this.maximumY);
-                    Quaternion quaternion2 = Quaternion.AngleAxis(-this.rotationY, Vector3.right);
-                    this.transform.localRotation = this.originalRotation * quaternion2;
+                    Quaternion yQuaternion = Quaternion.AngleAxis(-this.rotationY, Vector3.right);
+                    this.transform.localRotation = this.originalRotation * yQuaternion;
                 }
         }
         else if (this.rectRotate.Contains(Input.mousePosition) && Input.GetMouseButton(0))
@@ -83,23 +83,23 @@ public class MouseLock : MonoBehaviour
                 this.rotationY += Input.GetAxis("Mouse Y") * this.sensitivityY;
                 this.rotationX = this.ClampAngle(this.rotationX, this.minimumX, this.maximumX);
                 this.rotationY = this.ClampAngle(this.rotationY, this.minimumY, this.maximumY);
-                Quaternion quaternion = Quaternion.AngleAxis(this.rotationX, Vector3.up);
-                Quaternion quaternion2 = Quaternion.AngleAxis(this.rotationY, -Vector3.right);
-                this.transform.localRotation = this.originalRotation * quaternion * quaternion2;
+                Quaternion xQuaternion = Quaternion.AngleAxis(this.rotationX, Vector3.up);
+                Quaternion yQuaternion = Quaternion.AngleAxis(this.rotationY, -Vector3.right);
+                this.transform.localRotation = this.originalRotation * xQuaternion * yQuaternion;
             }
             else if (this.axes == RotationAxes.MouseX)
             {
                 this.rotationX += Input.GetAxis("Mouse X") * this.sensitivityX;
                 this.rotationX = this.ClampAngle(this.rotationX, this.minimumX, this.maximumX);
-                Quaternion quaternion = Quaternion.AngleAxis(this.rotationX, Vector3.up);
-                this.transform.localRotation = this.originalRotation * quaternion;
+                Quaternion xQuaternion = Quaternion.AngleAxis(this.rotationX, Vector3.up);
+                this.transform.localRotation = this.originalRotation * xQuaternion;
             }
             else
             {
                 this.rotationY += Input.GetAxis("Mouse Y") * this.sensitivityY;
                 this.rotationY = this.ClampAngle(this.rotationY, this.minimumY, this.maximumY);
-                Quaternion quaternion2 = Quaternion.AngleAxis(-this.rotationY, Vector3.right);
-                this.transform.localRotation = this.originalRotation * quaternion2;
+                Quaternion yQuaternion = Quaternion.AngleAxis(-this.rotationY, Vector3.right);
+                this.transform.localRotation = this.originalRotation * yQuaternion;
             }
     }
 
