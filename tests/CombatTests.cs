@@ -2,8 +2,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Combat in level 1 (src/Bullet.cs and the enemy scripts): jobs J11 to J16, then the rules that
-// they rest on.
+// Combat in level 1 (src/Bullet.cs and the enemy scripts), then the rules that it rests on.
 public class CombatTests
 {
     private static GameObject Level1()
@@ -22,7 +21,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void J11_ABulletHandlesItsFirstHitByTag()
+    public void ABulletHandlesItsFirstHitByTag()
     {
         Level1();
         string hit = Play.Shoot("Apache");
@@ -56,7 +55,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void J12_DownedHelicoptersAndHitPlanesGetOneVoiceLine()
+    public void DownedHelicoptersAndHitPlanesGetOneVoiceLine()
     {
         Level1();
         string said = Play.Shoot("jahaz");
@@ -67,7 +66,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void J13_HelicoptersInRangeFireAtThePlayer()
+    public void HelicoptersInRangeFireAtThePlayer()
     {
         Level1();
         Assert.DoesNotContain("EnemyFire unmuted", Play.Run("wait 1"));
@@ -86,7 +85,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void J14_SoldiersPatrolUntilThePlayerIsNearThenFire()
+    public void SoldiersPatrolUntilThePlayerIsNearThenFire()
     {
         Play.Start();
         Assert.Contains("Soldier2 plays Run", Play.Level(1));
@@ -113,7 +112,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void J15_DragsTurnTheTurretWithinItsLimits()
+    public void DragsTurnTheTurretWithinItsLimits()
     {
         GameObject turret = Level1();
         Play.Run("drag 40 100");
@@ -144,7 +143,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void J16_AircraftCircleRotorsSpinAndAmbienceStarts()
+    public void AircraftCircleRotorsSpinAndAmbienceStarts()
     {
         HeliMainWingSpinMachineGun.heliHealth7 = 3;
         Play.Start();
@@ -166,7 +165,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void BulletRules_EffectsNeedMatchingListsUnlistedTagsTakeTheFirstOwnTagIsSpared()
+    public void BulletEffectsNeedMatchingListsUnlistedTagsTakeTheFirstOwnTagIsSpared()
     {
         Level1();
         Target("Rock", "Rock", new Vector3(10, 0, 10));
@@ -186,7 +185,7 @@ public class CombatTests
     }
 
     [Fact]
-    public void Rules_ClampAngleShiftsOnceThenClampsAndActivationIsOneWay()
+    public void ClampAngleShiftsOnceThenClampsAndActivationIsOneWay()
     {
         GameObject turret = Level1();
         MouseLock aim = turret.GetComponent<MouseLock>();

@@ -2,11 +2,11 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// A level, scenes 2 to 4 (src/GameController.cs and LevelSelection): jobs J7 to J10.
+// A level, scenes 2 to 4 (src/GameController.cs and LevelSelection).
 public class LevelTests
 {
     [Fact]
-    public void J7_HudShowsHealthAndScoresAndLogsTheLevel()
+    public void HudShowsHealthAndScoresAndLogsTheLevel()
     {
         Play.Start();
         PlayerPrefs.SetInt("BestScore", 70);
@@ -22,7 +22,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J8_PauseStopsTimeUntilResumeRestartOrMenu()
+    public void PauseStopsTimeUntilResumeRestartOrMenu()
     {
         Play.Start();
         Play.Level(1);
@@ -50,7 +50,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J9_GameOverStopsTimeAndKeepsTheBestScore()
+    public void GameOverStopsTimeAndKeepsTheBestScore()
     {
         string prefs = Path.GetTempFileName();
         Play.Start(prefs);
@@ -82,7 +82,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J10_ClearingALevelOpensTheNext()
+    public void ClearingALevelOpensTheNext()
     {
         string prefs = Path.GetTempFileName();
         Play.Start(prefs);

@@ -2,11 +2,11 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The main menu, scene 1 (src/Menu.cs): jobs J1 to J6.
+// The main menu, scene 1 (src/Menu.cs).
 public class MenuTests
 {
     [Fact]
-    public void J1_MenuOpensWithItsButtonsAndLogsTheScreen()
+    public void MenuOpensWithItsButtonsAndLogsTheScreen()
     {
         string shown = Play.Start() + Play.Run("screen");
         Assert.Contains("analytics: screen MainMenu", shown);
@@ -17,7 +17,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_SettingsFlipMusicAndSoundAndLast()
+    public void SettingsFlipMusicAndSoundAndLast()
     {
         string prefs = Path.GetTempFileName();
         Play.Start(prefs);
@@ -44,7 +44,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_HelpStaysUntilTheNextTap()
+    public void HelpStaysUntilTheNextTap()
     {
         Play.Start();
         Assert.Contains("texture HelpOverlayTexture", Play.Run("tap 150 590", "wait 1", "screen"));
@@ -54,7 +54,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J4_LevelPickerOpensLevelsThatAreCleared()
+    public void LevelPickerOpensLevelsThatAreCleared()
     {
         Play.Start();
         Assert.Contains("texture LevelsBackground", Play.Run("tap 150 440", "screen"));
@@ -80,7 +80,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_LinksOpenTheirAddressesButNotInTheEditor()
+    public void LinksOpenTheirAddressesButNotInTheEditor()
     {
         Play.Start();
         string links = Play.Run("tap 150 540", "tap 150 640");
@@ -91,7 +91,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_EscapeTogglesTheQuitPrompt()
+    public void EscapeTogglesTheQuitPrompt()
     {
         Play.Start();
         Assert.Contains("button QuitYes", Play.Run("key Escape", "screen"));
