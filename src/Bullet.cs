@@ -82,19 +82,19 @@ public class Bullet : UnityEngine.MonoBehaviour
         // effect spawns. A tag with no match falls back to index 0.
         if (ParticleHit.Length > 0 && HitTagLists.Length == ParticleHit.Length)
         {
-            int X = 0;
+            int index = 0;
 
             for (int i = 0; i < HitTagLists.Length; i++)
             {
                 if (hit.collider.tag == HitTagLists[i])
                 {
-                    X = i;
+                    index = i;
                     break;
                 }//if
             }//for
 
             //Spawn Effect and destroy current one
-            UnityEngine.GameObject particleGo = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(ParticleHit[X], hit.point, UnityEngine.Quaternion.identity);
+            UnityEngine.GameObject particleGo = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(ParticleHit[index], hit.point, UnityEngine.Quaternion.identity);
 
             // Points the effect out of the hit surface.
             particleGo.transform.forward = hit.normal;
